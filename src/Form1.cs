@@ -80,13 +80,14 @@ namespace ImageManager
 
 
         /// <summary>
-        /// Target defaults to the source plus "\small", e.g. "D:\Photos\" gives "D:\Photos\small".
+        /// Target defaults to the source plus the folder "small", e.g. "D:\Photos\" gives "D:\Photos\small"
+        /// and "/home/jane/Photos/" gives "/home/jane/Photos/small".
         /// Only when the argument is true is the target dialog's start folder updated, so typing in
         /// the source box changes just the text.
         /// </summary>
         private void AdjustTargetPath(bool includeFolderBrowser)
         {
-            this.textBoxTargetLocation.Text = this.textBoxSourceLocation.Text.Trim().TrimEnd('\\','/') + @"\small";
+            this.textBoxTargetLocation.Text = this.textBoxSourceLocation.Text.Trim().TrimEnd('\\','/') + Path.DirectorySeparatorChar + "small";
 
             if (includeFolderBrowser)
             {
@@ -256,7 +257,7 @@ namespace ImageManager
 
             // A GUID name keeps the probe from colliding with existing files. The finally block
             // removes it on both success and failure.
-            string f = targetfolder + @"\test_verify_write_access_" + Guid.NewGuid().ToString() + ".txt";
+            string f = targetfolder + Path.DirectorySeparatorChar + "test_verify_write_access_" + Guid.NewGuid().ToString() + ".txt";
             try
             {
                 System.IO.File.WriteAllLines(f, new string[] { "test: verify write access" });
@@ -303,8 +304,8 @@ namespace ImageManager
 
 
         /// <summary>
-        /// Breadth-first walk starting with the source folder itself. Paths are trimmed and
-        /// lowercased so the later IndexOf against the lowercased target path matches.
+        /// Breadth-first walk starting with the source folder itself. Paths are trimmed and keep
+        /// their case; the target path is later found among them without regard to case.
         /// </summary>
         private List<string> GetAllDirectories(string sourceFolder)
         {
@@ -316,7 +317,7 @@ namespace ImageManager
             {
                 string folder = myList[0];
                 myList.RemoveAt(0);
-                myListToBeReturned.Add(folder.Trim().ToLower());
+                myListToBeReturned.Add(folder.Trim());
 
                 string[] arr = System.IO.Directory.GetDirectories(folder);
                 if (arr != null && arr.Length > 0)
@@ -334,11 +335,11 @@ namespace ImageManager
             if (isRecursive)
                 arrRelevantSubfolders = this.GetAllDirectories(sourceFolder);
             else
-                arrRelevantSubfolders.Add(sourceFolder.Trim().ToLower());
+                arrRelevantSubfolders.Add(sourceFolder.Trim());
 
             // Only the target folder itself is excluded; any subfolders beneath it stay in the
             // list.
-            int indexTargetFolder = arrRelevantSubfolders.IndexOf(targetFolder.Trim().ToLower());
+            int indexTargetFolder = arrRelevantSubfolders.FindIndex(delegate(string d) { return string.Compare(d, targetFolder.Trim(), true) == 0; });
             if (indexTargetFolder >= 0)
                 arrRelevantSubfolders.RemoveAt(indexTargetFolder);
 
@@ -355,14 +356,16 @@ namespace ImageManager
                     "*.tif", "*.tiff",
                     "*.png"
                 };
+                string[] arr = System.IO.Directory.GetFiles(s);
                 foreach (string ext in extensions)
                 {
-                    string[] arr = System.IO.Directory.GetFiles(s, ext, System.IO.SearchOption.TopDirectoryOnly);
                     foreach (string file in arr)
                     {
-                        // A file matched by more than one pattern is added once. A three-letter
-                        // pattern such as "*.jpe" also matches longer extensions like ".jpeg".
-                        if (!myFilesToProcess.Contains(file))
+                        // Extensions match without case. A file matched by more than one pattern
+                        // is added once. A three-letter pattern such as "*.jpe" also matches
+                        // longer extensions like ".jpeg".
+                        string e = Path.GetExtension(file).ToLower();
+                        if ((e == ext.Substring(1) || (ext.Length == 5 && e.StartsWith(ext.Substring(1)))) && !myFilesToProcess.Contains(file))
                             myFilesToProcess.Add(file);
                     }
                 }   
@@ -393,7 +396,7 @@ namespace ImageManager
                 }
 
                 string newfilename = newfilenamewithoutext + ".jpg";
-                string targetfilepath = targetFolder + @"\" + newfilename;                
+                string targetfilepath = targetFolder + Path.DirectorySeparatorChar + newfilename;                
 
                 // On a name clash, "_" plus a counter starting at 2 is appended until the name is
                 // free. E.g. "photo.jpg" becomes "photo_2.jpg", then "photo_3.jpg".
@@ -404,7 +407,7 @@ namespace ImageManager
                 {
                     string t = newfilenamewithoutext + (++counter).ToString();
                     newfilename = t + ".jpg";
-                    targetfilepath = targetFolder + @"\" + newfilename;                    
+                    targetfilepath = targetFolder + Path.DirectorySeparatorChar + newfilename;                    
                 }
 
 
@@ -489,8 +492,9 @@ namespace ImageManager
 
             //produce bitmap at final dimension
             Bitmap imgPhoto2 = new Bitmap(width, height, PixelFormat.Format24bppRgb);
-            //get resolutions into the final image
-            imgPhoto2.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
+            //get resolutions into the final image, when the source has one
+            if (imgPhoto.HorizontalResolution > 0 && imgPhoto.VerticalResolution > 0)
+                imgPhoto2.SetResolution(imgPhoto.HorizontalResolution, imgPhoto.VerticalResolution);
 
             //output image
             Graphics grPhoto = Graphics.FromImage(imgPhoto2);
