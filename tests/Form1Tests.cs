@@ -111,7 +111,7 @@ namespace ImageManager.Tests
             return path;
         }
 
-        static void Image(string path, int width, int height, ImageFormat format)
+        static void SaveImage(string path, int width, int height, ImageFormat format)
         {
             using (Bitmap b = new Bitmap(width, height))
                 b.Save(path, format);
@@ -119,7 +119,7 @@ namespace ImageManager.Tests
 
         static Size SizeOf(string path)
         {
-            using (Image i = System.Drawing.Image.FromFile(path))
+            using (Image i = Image.FromFile(path))
                 return i.Size;
         }
 
@@ -204,11 +204,11 @@ namespace ImageManager.Tests
                 b.SetResolution(300, 300);
                 b.Save(Path.Combine(photos, "IMG0245.JPG"), ImageFormat.Jpeg);
             }
-            Image(Path.Combine(photos, "a.jpg"), 100, 50, ImageFormat.Jpeg);
-            Image(Path.Combine(photos, "c.bmp"), 50, 100, ImageFormat.Bmp);
-            Image(Path.Combine(Folder("Photos", "Sub"), "b.png"), 10, 20, ImageFormat.Png);
+            SaveImage(Path.Combine(photos, "a.jpg"), 100, 50, ImageFormat.Jpeg);
+            SaveImage(Path.Combine(photos, "c.bmp"), 50, 100, ImageFormat.Bmp);
+            SaveImage(Path.Combine(Folder("Photos", "Sub"), "b.png"), 10, 20, ImageFormat.Png);
             File.WriteAllText(Path.Combine(photos, "notes.txt"), "not an image");
-            Image(Path.Combine(small, "a.jpg"), 7, 7, ImageFormat.Jpeg);
+            SaveImage(Path.Combine(small, "a.jpg"), 7, 7, ImageFormat.Jpeg);
 
             Form1 form = Start();
             Get<TextBox>(form, "textBoxSourceLocation").Text = photos;
@@ -231,8 +231,8 @@ namespace ImageManager.Tests
         {
             string photos = Folder("Photos");
             for (int i = 0; i < 10; i++)
-                Image(Path.Combine(photos, i + ".png"), 20, 20, ImageFormat.Png);
-            Image(Path.Combine(Folder("Photos", "Sub"), "sub.png"), 20, 20, ImageFormat.Png);
+                SaveImage(Path.Combine(photos, i + ".png"), 20, 20, ImageFormat.Png);
+            SaveImage(Path.Combine(Folder("Photos", "Sub"), "sub.png"), 20, 20, ImageFormat.Png);
             string target = Path.Combine(dir, "out");
 
             Form1 form = Start();
@@ -253,7 +253,7 @@ namespace ImageManager.Tests
         public void ChangeImageSize_InputChecksAnswerAndWriteNothing()
         {
             string photos = Folder("Photos");
-            Image(Path.Combine(photos, "a.png"), 20, 20, ImageFormat.Png);
+            SaveImage(Path.Combine(photos, "a.png"), 20, 20, ImageFormat.Png);
             Form1 form = Start();
             TextBox source = Get<TextBox>(form, "textBoxSourceLocation");
             TextBox target = Get<TextBox>(form, "textBoxTargetLocation");
@@ -290,7 +290,7 @@ namespace ImageManager.Tests
         public void ChangeImageSize_RemembersSourceForNextStart()
         {
             string photos = Folder("Photos");
-            Image(Path.Combine(photos, "a.png"), 20, 20, ImageFormat.Png);
+            SaveImage(Path.Combine(photos, "a.png"), 20, 20, ImageFormat.Png);
             Form1 form = Start();
             Get<TextBox>(form, "textBoxSourceLocation").Text = photos;
             Answering("Yes", delegate { Get<Button>(form, "button1").PerformClick(); });
