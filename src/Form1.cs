@@ -359,13 +359,14 @@ namespace ImageManager
                 string[] arr = System.IO.Directory.GetFiles(s);
                 foreach (string ext in extensions)
                 {
+                    string wanted = ext.Substring(1);
                     foreach (string file in arr)
                     {
                         // Extensions match without case. A file matched by more than one pattern
                         // is added once. A three-letter pattern such as "*.jpe" also matches
                         // longer extensions like ".jpeg".
                         string e = Path.GetExtension(file).ToLower();
-                        if ((e == ext.Substring(1) || (ext.Length == 5 && e.StartsWith(ext.Substring(1)))) && !myFilesToProcess.Contains(file))
+                        if ((e == wanted || (wanted.Length == 4 && e.StartsWith(wanted))) && !myFilesToProcess.Contains(file))
                             myFilesToProcess.Add(file);
                     }
                 }   
