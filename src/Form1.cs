@@ -453,20 +453,15 @@ namespace ImageManager
         ///</summary>
         public void PerformScale(string inputFile, string outputFile, int ratio)
         {
-            //original image
-            Image originalIMG = Image.FromFile(inputFile);
-
-            this.PerformScale(originalIMG, ratio);
-            
-            Bitmap modifiedIMG = this.PerformScale(originalIMG, ratio);
-            
-            // Every output is written as JPEG whatever the source format, matching the ".jpg"
-            // names chosen above.
-            modifiedIMG.Save(outputFile, ImageFormat.Jpeg);
-                         
-            // Disposing the source image releases the file lock that Image.FromFile holds.
-            originalIMG.Dispose();
-            modifiedIMG.Dispose();
+            //original image; disposing it releases the file lock that Image.FromFile holds,
+            //also when scaling or saving throws
+            using (Image originalIMG = Image.FromFile(inputFile))
+            using (Bitmap modifiedIMG = this.PerformScale(originalIMG, ratio))
+            {
+                // Every output is written as JPEG whatever the source format, matching the ".jpg"
+                // names chosen above.
+                modifiedIMG.Save(outputFile, ImageFormat.Jpeg);
+            }
         }
 
 
