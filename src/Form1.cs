@@ -406,8 +406,7 @@ namespace ImageManager
                 int counter = 1;
                 while (System.IO.File.Exists(targetfilepath))                
                 {
-                    string t = newfilenamewithoutext + (++counter).ToString();
-                    newfilename = t + ".jpg";
+                    newfilename = newfilenamewithoutext + (++counter).ToString() + ".jpg";
                     targetfilepath = targetFolder + Path.DirectorySeparatorChar + newfilename;                    
                 }
 
@@ -437,11 +436,9 @@ namespace ImageManager
 
             try
             {
-                string[] arr = new string[1];
-                arr[0] = sourceFolder;                
                 // Stores the source folder as the single line the constructor reads on the next
                 // start. Write failures are ignored.
-                System.IO.File.WriteAllLines(Application.ExecutablePath + ".config", arr);
+                System.IO.File.WriteAllLines(Application.ExecutablePath + ".config", new string[] { sourceFolder });
             }
             catch
             { }
